@@ -1,0 +1,1 @@
+public enum Music { musicIsland, musicBoat, musicVillage, musicDesertMountains }
