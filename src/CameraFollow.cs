@@ -66,8 +66,7 @@ public class CameraFollow : MonoBehaviour
 
 
 
-		// The scroll value is a float, so it calls Zoom(float), not the bool overload that changes
-		// cap and orthographic size.
+		// The scroll value goes to Zoom(float), which hands it to Zoom(bool): wheel up zooms in.
 		if (Input.GetAxis ("Mouse ScrollWheel") != 0f) {
 			Zoom (Input.GetAxis ("Mouse ScrollWheel"));
 
@@ -156,5 +155,6 @@ public class CameraFollow : MonoBehaviour
 
 	void Zoom (float z)
 	{
+		Zoom (z > 0f);
 	}
 }
