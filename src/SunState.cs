@@ -39,13 +39,13 @@ public class SunState :  MonoBehaviour
 			}
 		}
 		// When an exception is thrown, nothing is assigned, so the previous state is kept whole.
-		for(int i = 0; !error && i < rgb1.Length; i++){
-			if(rgb1[i] > 255 || rgb1[i] < 0){
+		for(int i = 0; !error && i < rgb2.Length; i++){
+			if(rgb2[i] > 255 || rgb2[i] < 0){
 				error = true;
 			}
 		}
-		for(int i = 0; !error && i < rgb1.Length; i++){
-			if(rgb1[i] > 255 || rgb1[i] < 0){
+		for(int i = 0; !error && i < rgb3.Length; i++){
+			if(rgb3[i] > 255 || rgb3[i] < 0){
 				error = true;
 			}
 		}
