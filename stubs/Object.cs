@@ -188,6 +188,8 @@ namespace UnityEngine
 			}
 		}
 
+		public int childCount => children.Count;
+
 		public Transform GetChild(int index) => children[index];
 
 		public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
