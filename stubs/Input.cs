@@ -9,7 +9,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Escape, Space, Return, KeypadPlus, KeypadMinus
+		Escape, KeypadPlus, KeypadMinus
 	}
 
 	public static class Input
