@@ -87,7 +87,7 @@ public static class Program
 			+ " | sun " + GameObject.Find("Main").GetComponent<Main>().getSunState().id + " | music " + (music == "" ? "none" : music);
 	}
 
-	/// <summary>The object, its position, its components' public values of simple types and Animator parameters.</summary>
+	/// <summary>The object, its position, its components' public values of simple types, the names of the objects they hold, and Animator parameters.</summary>
 	public static string Show(GameObject o)
 	{
 		string text = o.name + ": active " + o.activeSelf + ", position " + o.transform.position;
@@ -100,6 +100,8 @@ public static class Program
 				object value = m is FieldInfo f ? f.GetValue(c) : m is PropertyInfo p && p.GetIndexParameters().Length == 0 ? p.GetValue(c) : null;
 				if (value is IConvertible || value is Vector2 || value is Vector3 || value is Color)
 					text += " " + m.Name + "=" + value;
+				else if (value is UnityEngine.Object u)
+					text += " " + m.Name + "=" + u.name;
 			}
 			if (c is Animator a)
 				foreach (var parameter in a.parameters) text += " " + parameter.Key + "=" + parameter.Value;

@@ -105,7 +105,8 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 
-		// Calls the method on every script of the object, whatever its access, disabled ones too.
+		// Calls the method on every script of the object, whatever its access, disabled ones too; an int
+		// given for an enum parameter is that enum's value, as an animation event passes it.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -117,6 +118,7 @@ namespace UnityEngine
 					ParameterInfo[] ps = m.GetParameters();
 					object[] args;
 					if (ps.Length == 0) args = null;
+					else if (ps.Length == 1 && ps[0].ParameterType.IsEnum && value is int n) args = new[] { Enum.ToObject(ps[0].ParameterType, n) };
 					else if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value))) args = new[] { value };
 					else continue;
 					m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);

@@ -220,13 +220,13 @@ public class SoundTests : SceneTest
 		Host.Step();
 		GameObject ostrich = Find("autruche");
 		AnimatorSounds sounds = ostrich.GetComponent<AnimatorSounds>();
-		ostrich.SendMessage("LoadClipsOstrich", AudioClips.ostrich_03);
+		ostrich.SendMessage("LoadClipsOstrich", 2);
 		Assert.Equal("Ch_OstruchDrink", sounds.currentClip.name);
-		ostrich.SendMessage("LoadClipsPlant", AudioClips.ostrich_01);
+		ostrich.SendMessage("LoadClipsPlant", 0);
 		Assert.Equal("Ch_OstruchDrink", sounds.currentClip.name);
-		ostrich.SendMessage("LoadClipsPlant", AudioClips.plant_02);
+		ostrich.SendMessage("LoadClipsPlant", 4);
 		Assert.Equal("Env_Plant_Blossom_2", sounds.currentClip.name);
-		ostrich.SendMessage("LoadClipsOstrich", AudioClips.plant_01);
+		ostrich.SendMessage("LoadClipsOstrich", 3);
 		Assert.Equal("Env_Plant_Blossom_2", sounds.currentClip.name);
 	}
 }
