@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using DigitalRuby.SimpleLUT;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -165,6 +166,21 @@ public static class Scene
 		}
 		mixerTest.AddComponent<MixerSubscribeTest>();
 
+		// The decor and its effects.
+		Decor<AnimSpeedFX>("moth", 5f, -8f);
+		Decor<AnimSpeedFX>("moth2", 6f, -8f).reverse = true;
+		Decor<AnimSpeedFX>("Dragonfly", 8f, -7f);
+		for (int n = 0; n < 2; n++) Decor<PickRandomAnimFX>("plant" + n, 3f + 2f * n, -11f);
+		Decor<BirdRandomAnimation>("bird", 12f, -6f);
+		Decor<FlyingFX>("bat", 5f, 2f);
+		followPlayerFX shadow = Decor<followPlayerFX>("shadow", 2f, -11f);
+		shadow.marginMin = -5f;
+		shadow.marginMax = 5f;
+		shadow.mediane = 4f;
+		SpriteFloater hive = Decor<SpriteFloater>("hive", 10f, 5f);
+		SetSerialized(hive, "speedMin", 1f);
+		SetSerialized(hive, "speedMax", 3f);
+
 		camera.SetActive(true);
 		Main game = main.AddComponent<Main>();
 		game.canvasStart = canvasStart;
@@ -190,6 +206,18 @@ public static class Scene
 		o.SetActive(active);
 		return o;
 	}
+
+	static T Decor<T>(string name, float x, float y) where T : Component
+	{
+		GameObject o = Make(name, x, y);
+		o.AddComponent<Animator>();
+		o.AddComponent<SpriteRenderer>();
+		return o.AddComponent<T>();
+	}
+
+	/// <summary>Sets a [SerializeField] private field, as the editor does.</summary>
+	public static void SetSerialized(Object target, string field, object value) =>
+		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 
 	static GameObject Trigger(string name, float x, float y, string tag = "Untagged", bool active = true)
 	{

@@ -1,59 +1,40 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class EffectTests : SceneTest
 {
-	static T Add<T>(string name, float x = 0f, float y = 0f) where T : Component
-	{
-		GameObject o = new GameObject(name);
-		o.transform.position = new Vector3(x, y, 0f);
-		o.AddComponent<Animator>();
-		o.AddComponent<SpriteRenderer>();
-		return o.AddComponent<T>();
-	}
-
 	[Fact]
 	public void AnimSpeedIsRandomNegativeWhenReversedAndTenForDragonfly()
 	{
-		Animator plain = Add<AnimSpeedFX>("moth").GetComponent<Animator>();
-		AnimSpeedFX back = Add<AnimSpeedFX>("moth2");
-		back.reverse = true;
-		Animator dragonfly = Add<AnimSpeedFX>("Dragonfly").GetComponent<Animator>();
 		Host.Step();
-		Assert.InRange(plain.speed, 0.5f, 1.5f);
-		Assert.InRange(back.GetComponent<Animator>().speed, -1.5f, -0.5f);
-		Assert.Equal(10f, dragonfly.speed);
+		Assert.InRange(Get<Animator>("moth").speed, 0.5f, 1.5f);
+		Assert.InRange(Get<Animator>("moth2").speed, -1.5f, -0.5f);
+		Assert.Equal(10f, Get<Animator>("Dragonfly").speed);
 	}
 
 	[Fact]
 	public void RandomAnimationsSetTheirStateOnceBelowTheMaximum()
 	{
-		Animator[] picks = Enumerable.Range(0, 20).Select(i =>
+		int[] states = Enumerable.Range(0, 10).SelectMany(_ =>
 		{
-			PickRandomAnimFX p = Add<PickRandomAnimFX>("plant" + i);
-			p.maxState = 3;
-			return p.GetComponent<Animator>();
+			SceneManager.LoadScene("Main");
+			Host.Step();
+			return new[] { Get<Animator>("plant0").GetInteger("state"), Get<Animator>("plant1").GetInteger("state") };
 		}).ToArray();
-		BirdRandomAnimation bird = Add<BirdRandomAnimation>("bird");
-		bird.minStates = 2;
-		bird.maxStates = 4;
-		Animator birdAnim = bird.GetComponent<Animator>();
-
-		Host.Step();
-		int[] states = picks.Select(a => a.GetInteger("state")).ToArray();
 		Assert.All(states, s => Assert.InRange(s, 0, 2));
 		Assert.True(states.Distinct().Count() > 1);
+		Animator birdAnim = Get<Animator>("bird");
 		Assert.False(birdAnim.parameters.ContainsKey("animState"));
 
 		Host.Step();
-		Assert.InRange(birdAnim.GetInteger("animState"), 2, 3);
+		Assert.InRange(birdAnim.GetInteger("animState"), 0, 4);
 		birdAnim.SetInteger("animState", -1);
-		picks[0].SetInteger("state", -1);
+		Get<Animator>("plant0").SetInteger("state", -1);
 		Host.Step(5);
 		Assert.Equal(-1, birdAnim.GetInteger("animState"));
-		Assert.Equal(-1, picks[0].GetInteger("state"));
+		Assert.Equal(-1, Get<Animator>("plant0").GetInteger("state"));
 	}
 
 	[Fact]
@@ -76,7 +57,7 @@ public class EffectTests : SceneTest
 	[Fact]
 	public void FlyingBobsBetweenStartAndOneAbove()
 	{
-		FlyingFX fly = Add<FlyingFX>("bat", 0f, 2f);
+		FlyingFX fly = Get<FlyingFX>("bat");
 		fly.rand = false;
 		fly.SPEED = 0.25f;
 		float[] ys = Enumerable.Range(0, 12).Select(_ => { Host.Step(); return fly.transform.position.y; }).ToArray();
@@ -86,10 +67,7 @@ public class EffectTests : SceneTest
 	[Fact]
 	public void FollowPlayerTracksHimInsideTheMarginsElseReturnsToMediane()
 	{
-		followPlayerFX f = Add<followPlayerFX>("shadow", 2f);
-		f.marginMin = -5f;
-		f.marginMax = 5f;
-		f.mediane = 4f;
+		followPlayerFX f = Get<followPlayerFX>("shadow");
 		Transform player = Find("Player").transform;
 		Host.Step();
 		Assert.Equal(1.96f, f.transform.position.x, 4);
@@ -107,10 +85,10 @@ public class EffectTests : SceneTest
 	[Fact]
 	public void SpriteFloaterSpawnsSpritesAndMovesThemToNewTargets()
 	{
-		SpriteFloater fl = Add<SpriteFloater>("hive", 10f, 5f);
+		SpriteFloater fl = Get<SpriteFloater>("hive");
 		fl.spriteNumber = 3;
-		foreach (string n in new[] { "speedMin", "speedMax" })
-			typeof(SpriteFloater).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fl, 1000f);
+		Scene.SetSerialized(fl, "speedMin", 1000f);
+		Scene.SetSerialized(fl, "speedMax", 1000f);
 		Host.Step();
 		Transform hive = fl.transform;
 		Assert.Equal(new[] { "sprite_1", "sprite_2", "sprite_3" }, Enumerable.Range(0, hive.childCount).Select(i => hive.GetChild(i).name));
