@@ -25,11 +25,14 @@ public class EffectTests : SceneTest
 		}).ToArray();
 		Assert.All(states, s => Assert.InRange(s, 0, 2));
 		Assert.True(states.Distinct().Count() > 1);
-		Animator birdAnim = Get<Animator>("bird");
+		BirdRandomAnimation bird = Get<BirdRandomAnimation>("bird");
+		bird.minStates = 2;
+		bird.maxStates = 4;
+		Animator birdAnim = bird.GetComponent<Animator>();
 		Assert.False(birdAnim.parameters.ContainsKey("animState"));
 
 		Host.Step();
-		Assert.InRange(birdAnim.GetInteger("animState"), 0, 4);
+		Assert.InRange(birdAnim.GetInteger("animState"), 2, 3);
 		birdAnim.SetInteger("animState", -1);
 		Get<Animator>("plant0").SetInteger("state", -1);
 		Host.Step(5);
