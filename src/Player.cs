@@ -220,10 +220,10 @@ public class Player : MonoBehaviour {
 
     // STOP FUNCTIONS
     public void ForceStop() {
-        if (anim.GetInteger("state") != 0 || anim.GetInteger("state") != 3)
+        if (anim.GetInteger("state") != 0 && anim.GetInteger("state") != 3)
         {
             anim.SetInteger("state", default_state);
-            sonMarche = null;
+            sonPerso.Stop();
             // MISE EN SOURDINE DES BRUITS OU FRAMES
             if (curseur.GetComponent<MouseCursor>().isLaunchE == false)
             {

@@ -26,7 +26,7 @@ public class SoundManager : MonoBehaviour {
 
 	public AudioMixer mainMusicMixer; 				// The AudioMixer of the game for the music
 	public List<MusicMixer> mixers; 				// The music's mixers
-	public int currMixer;
+	public int currMixer = -1;						// The current mixer, -1 (Master) until one is loaded
 
 	public AudioClip musicSource; 					// The music AudioClip
 	public GameObject musicElement; 				// The GameObject of the music
@@ -129,14 +129,12 @@ public class SoundManager : MonoBehaviour {
 			// Lookup is by name, so a track whose object was renamed or re-parented under another
 			// name is never faded out.
 			temp = GameObject.Find("_Current_Music_" + this.musics[i]);
-			if((i != exceptId) && (temp != null)) {
+			if((i != exceptId) && (temp != null) && (temp.GetComponent<SoundFadeOutFX>() == null)) {
 				tempToRemove.Add(temp);
 			}
 		}
 
 		foreach (GameObject tempN in tempToRemove){
-			// Calling this twice on the same track adds a second fade component, which makes it
-			// fade faster.
 			tempN.AddComponent<SoundFadeOutFX>();
 		}
 	}
@@ -250,7 +248,7 @@ public class SoundManager : MonoBehaviour {
 		this.mainMusicMixer = Resources.Load("Audio_Mixers/Music_Mixer") as AudioMixer;
 
 		// We set the components we juste initialized
-		this.musicElement.GetComponent<AudioSource>().outputAudioMixerGroup = this.mainMusicMixer.FindMatchingGroups(this._OutputMixer)[this.currMixer];
+		this.musicElement.GetComponent<AudioSource>().outputAudioMixerGroup = this.mainMusicMixer.FindMatchingGroups(this._OutputMixer)[this.currMixer + 1];
 		this.musicElement.GetComponent<AudioSource>().clip = this.musicSource;
 		this.musicElement.GetComponent<AudioSource>().loop = true;
 

@@ -130,7 +130,7 @@ public class SpriteFloater : MonoBehaviour
 	void SpriteRandomMove() 					
 	{
 		// loops sprite position references regardless of count but respects math			
-		for (int i = 0; i < spriteNumber; i++) 					
+		for (int i = 0; i < sprites.Length; i++) 					
 		{	
 			// sets sprite positions to the same reference as vars
 			spritePosition[i] = sprites[i].transform.position;			
@@ -146,7 +146,7 @@ public class SpriteFloater : MonoBehaviour
 	public void NewTarget () 						
 	{
 		// runs through sprites...again... 		
-		for (int i = 0; i < spriteNumber; i++) 					
+		for (int i = 0; i < sprites.Length; i++) 					
 		{
 			//==  heavy handed stuff ==
 			// selects target somewhere near relative hive center 

@@ -28,7 +28,7 @@ public class changeColorFX : MonoBehaviour {
 			float tG = Mathf.Lerp (tmpG, targetC.g, speed);
 			float tB = Mathf.Lerp (tmpB, targetC.b, speed);
 
-			GetComponent<SpriteRenderer> ().color = new Color (tR, tG, tB);
+			GetComponent<SpriteRenderer> ().color = new Color (tR, tG, tB, GetComponent<SpriteRenderer> ().color.a);
 		}
 	}
 }

@@ -43,6 +43,7 @@ public class SoundTests : SceneTest
 		GameObject village = Manager.musicElement;
 		Enter("trigMusic2");
 		Assert.Same(village, Manager.musicElement);
+		Assert.Equal(1f - 0.3f * 0.06f, island.volume, 4);
 		Wait(2f);
 		Assert.False(island == null);
 		Wait(1.4f);
@@ -65,6 +66,9 @@ public class SoundTests : SceneTest
 		Host.Step();
 		Assert.InRange(Manager.currMixer, 1, 11);
 		Assert.Same(Groups[Manager.currMixer + 1], island.outputAudioMixerGroup);
+		Enter("trigMusic2");
+		Host.Step();
+		Assert.Same(Groups[Manager.currMixer + 1], Track("musicVillage").outputAudioMixerGroup);
 	}
 
 	[Fact]
@@ -126,7 +130,7 @@ public class SoundTests : SceneTest
 		Host.Press(KeyCode.Escape);
 		Host.Step();
 		Assert.True(config.menuP.activeSelf);
-		Assert.Null(Get<Player>("Player").sonMarche);
+		Assert.NotNull(Get<Player>("Player").sonMarche);
 		Assert.Same(snaps.musicPaused, snaps.musicPaused.audioMixer.currentSnapshot);
 		Assert.Equal(new[] { config.sonPopMenu }, config.sonUI.oneShots);
 		Assert.Equal(-1, Config.controls);

@@ -136,19 +136,19 @@ public class WalkingTests : SceneTest
 	}
 
 	[Fact]
-	public void WallForceStopsThePlayerAndClearsTheStepClip()
+	public void WallForceStopsThePlayerAndTheStepsPlayAgainAfterIt()
 	{
 		PressStart();
 		Host.Click(1280, 360);
 		Host.Step(3);
 		Assert.Equal(1, AnimState);
-		int steps = Get<AudioSource>("Player").oneShots.Count;
 
 		Host.Touch(Player, Find("2 mur - pont levis"));
 		Assert.Equal(0, AnimState);
-		Assert.Null(Hero.sonMarche);
+		Host.Part(Player, Find("2 mur - pont levis"));
+		int steps = Get<AudioSource>("Player").oneShots.Count;
 		Host.Step(3);
-		Assert.Equal(steps, Get<AudioSource>("Player").oneShots.Count);
+		Assert.Equal(steps + 3, Get<AudioSource>("Player").oneShots.Count);
 	}
 
 	[Fact]
