@@ -36,7 +36,7 @@ public class BirdRandomAnimation : MonoBehaviour {
 			//load animation
 			animationStarted = true;
 			// Integer Random.Range excludes the maximum, so with the defaults the state is 0 to 4.
-			animState = UnityEngine.Random.Range (minStates, maxStates);
+			animState = Random.Range (minStates, maxStates);
 			GetComponent<Animator> ().SetInteger ("animState", animState);
 
 		}

@@ -169,7 +169,7 @@ public class Main : MonoBehaviour {
 
 
 	void instantiateLevel(int id){
-		GameObject inst = Instantiate ((GameObject)Resources.Load (lvlPrefabs [id])) as GameObject;
+		GameObject inst = Instantiate ((GameObject)Resources.Load (lvlPrefabs [id]));
 		inst.transform.name = "InstLevel_" + id;
 		inst.transform.parent = GameObject.Find ("ListLevelsActifs").transform;
 	}

@@ -63,11 +63,11 @@ public class MouseCursor : MonoBehaviour {
    // MESSAGES 
     void OnTriggerEnter2D(Collider2D coll) {
         // Tag compared as "LaucherEvent", spelled as shown; the scene tag must match exactly.
-        isLaunchE = (coll.gameObject.tag == "LaucherEvent" )? true : false;
+        isLaunchE = coll.gameObject.tag == "LaucherEvent";
     }
 
     void OnTriggerStay2D(Collider2D coll) {
-        isLaunchE = (coll.gameObject.tag == "LaucherEvent")? true : false;
+        isLaunchE = coll.gameObject.tag == "LaucherEvent";
 
         // While the marker rests on a launcher, the action is sent every physics step.
         if (isLaunchE) {
