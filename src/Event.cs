@@ -90,7 +90,7 @@ public class Event : MonoBehaviour {
 
                     // Dialogue 0 unlocks the next trigger, trigEvent1, which is the boarding
                     // event.
-                    GameObject.Find("trigEvent" + nextTrig + "").GetComponent<Interactif>().enabled = true;
+                    GameObject.Find("trigEvent" + nextTrig).GetComponent<Interactif>().enabled = true;
 
                 }
 
@@ -109,8 +109,7 @@ public class Event : MonoBehaviour {
                 {
                     float[] playPos = { 167.9f, -8.5f };
 
-                    IEnumerator BoatOut = BateauOut(playPos, "Anim_Player_sautOutBoat", "cleanboat_level2", "sonEvent2-0");
-                    StartCoroutine(BoatOut);
+                    StartCoroutine(BateauOut(playPos, "Anim_Player_sautOutBoat", "cleanboat_level2", "sonEvent2-0"));
                 }
                 break;
             case 3://PLANTES APPARAISSENT
@@ -147,7 +146,6 @@ public class Event : MonoBehaviour {
                 if (checkEvent(i))
                 {
                     Plantes(2);
-                    int nextTrig = i + 1;
                 }
                 break;
             case 7:
@@ -221,8 +219,7 @@ public class Event : MonoBehaviour {
                 {
                     float[] playPos = { -20.7f, -10.8f};
 
-                    IEnumerator BoatOut = BateauOut(playPos, "Anim_Player_sautOutBoat_2", "cleanboat_2", "sonEvent13-0");
-                    StartCoroutine(BoatOut);
+                    StartCoroutine(BateauOut(playPos, "Anim_Player_sautOutBoat_2", "cleanboat_2", "sonEvent13-0"));
                 }
                 break;
             case 14:
@@ -472,9 +469,7 @@ public class Event : MonoBehaviour {
                                                     GameObject.Find("herbe2_1"), GameObject.Find("herbe2_2"), GameObject.Find("herbe2_3"), GameObject.Find("herbe2_4"),
                                                      GameObject.Find("herbe2_5"), GameObject.Find("herbe2_6"), GameObject.Find("herbe2_7"), GameObject.Find("herbe2_8"),
                                                       GameObject.Find("herbe2_9"), GameObject.Find("herbe2_10")};
-            int t = pousses.Length;
-
-            for (int i = 0; i < t; i++)
+            for (int i = 0; i < pousses.Length; i++)
             {
                 // A plant missing from the scene gives a null here and throws an exception, so the
                 // plants after it do not grow.
@@ -503,9 +498,7 @@ public class Event : MonoBehaviour {
                                                     GameObject.Find("herbe4_1"), GameObject.Find("herbe4_2"), GameObject.Find("herbe4_3"), GameObject.Find("herbe4_4"), GameObject.Find("herbe4_5"),
                                                     GameObject.Find("herbe4_6"), GameObject.Find("herbe4_7"), GameObject.Find("herbe4_8"), GameObject.Find("herbe4_9"), GameObject.Find("herbe4_10"),
                                                     GameObject.Find("herbe4_11"), GameObject.Find("herbe4_12"), GameObject.Find("herbe4_13"), GameObject.Find("herbe4_14"), GameObject.Find("herbe4_15")};
-            int t = pousses.Length;
-
-            for (int i = 0; i < t; i++)
+            for (int i = 0; i < pousses.Length; i++)
             {
                 pousses[i].GetComponent<Animator>().SetBool("go", true);
             }
@@ -751,11 +744,6 @@ public class Event : MonoBehaviour {
         GameObject b2 = GameObject.Find("brume2");
         GameObject b3 = GameObject.Find("brume3");
         GameObject b4 = GameObject.Find("brume4");
-
-        //Soleil
-        GameObject s = GameObject.Find("Soleil");
-        // Reads the sun's height here; it is not used again in this method.
-        float ySun = s.transform.position.y;
 
         curseur.transform.position = p.transform.position;
 

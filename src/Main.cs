@@ -229,7 +229,6 @@ public class Main : MonoBehaviour {
 			// 			Si oui : NONE
 			// 			Sinon : DESTROY
 			// Sinon : NONE
-			string[] name;
 			bool b = true;
 			int yrep = 0;
 
@@ -238,8 +237,6 @@ public class Main : MonoBehaviour {
 			for (int j = 0; j < previousActifs.Length; j++) {
 				GameObject csearch = GameObject.Find("InstLevel_"+previousActifs[j]);
 				if(csearch != null){
-					name = csearch.transform.name.Split("_"[0]);
-					int nb = int.Parse(name[1]);
 					for(;b && yrep < lvlActifs.Length;yrep++){
 						if(lvlActifs[yrep] == previousActifs[j]){
 							print ("["+j+"] : Level "+lvlActifs[yrep] +" existant ");

@@ -416,8 +416,7 @@ public class Player : MonoBehaviour {
     void superSpeed() {
 
         float slow = DEFAULT_SPEED;
-        float boatS = BOAT_SPEED;
-        boatS = 0.5f;
+        float boatS = 0.5f;
 
         if (speed == slow)
         {
