@@ -260,7 +260,7 @@ public class Event : MonoBehaviour {
     /// Plays a dialogue. The sounds play in order, each given time seconds. The portraits then fade
     /// over time seconds and the bubble over 1 second. Controls stay locked from start to end.
     /// </summary>
-    IEnumerator Parler(int i, Sprite playerHd, Sprite animPnjHd, GameObject[] sound, int time)
+    IEnumerator Parler(int i, Sprite playerHd, Sprite pnjHd, GameObject[] sound, int time)
     {
         
         // Controls are locked with -1 and given back with 0 at the end. The same pair is used in
@@ -569,26 +569,26 @@ public class Event : MonoBehaviour {
 
         GameObject.Find("halo-player-interact").GetComponent<SpriteRenderer>().enabled = false;
         GameObject p = GameObject.Find("Player");
-        GameObject boat = GameObject.Find("autruche");
+        GameObject emeu = GameObject.Find("autruche");
         GameObject curseur = GameObject.Find("MouseCursor");
-        GameObject sonBoat = GameObject.Find("sonEvent7-0");
-        GameObject animSautBoat = GameObject.Find("Anim_Player_sautInEmeu");
+        GameObject sonEmeu = GameObject.Find("sonEvent7-0");
+        GameObject animSautEmeu = GameObject.Find("Anim_Player_sautInEmeu");
 
         p.GetComponent<Player>().sonMarche = null;
 
-        boat.GetComponent<SpriteRenderer>().enabled = false;
+        emeu.GetComponent<SpriteRenderer>().enabled = false;
         p.GetComponent<SpriteRenderer>().enabled = false;
 
 
         if(!sonEnd)
         {
-            sonBoat.GetComponent<AudioSource>().Play();
+            sonEmeu.GetComponent<AudioSource>().Play();
             sonEnd = true;
         }
 
 
-        animSautBoat.GetComponent<SpriteRenderer>().enabled = true;
-        animSautBoat.GetComponent<Animator>().SetBool("go", true);
+        animSautEmeu.GetComponent<SpriteRenderer>().enabled = true;
+        animSautEmeu.GetComponent<Animator>().SetBool("go", true);
 
         yield return new WaitForSeconds(1);
 
@@ -600,9 +600,9 @@ public class Event : MonoBehaviour {
 
         p.GetComponent<SpriteRenderer>().enabled = true;
 
-        animSautBoat.GetComponent<Animator>().SetBool("go", false);
+        animSautEmeu.GetComponent<Animator>().SetBool("go", false);
 
-        animSautBoat.GetComponent<SpriteRenderer>().enabled = false;
+        animSautEmeu.GetComponent<SpriteRenderer>().enabled = false;
 
         p.GetComponent<Player>().setSpeed(2);
 
@@ -623,29 +623,29 @@ public class Event : MonoBehaviour {
         Config.controls = -1;
 
         GameObject p = GameObject.Find("Player");
-        GameObject boat2 = GameObject.Find("autruche2");
+        GameObject emeu2 = GameObject.Find("autruche2");
         GameObject curseur = GameObject.Find("MouseCursor");
-        GameObject sonBoat = GameObject.Find("sonEvent7-0");
-        GameObject animSautBoat = GameObject.Find("Anim_Player_sautOutEmeu");
+        GameObject sonEmeu = GameObject.Find("sonEvent7-0");
+        GameObject animSautEmeu = GameObject.Find("Anim_Player_sautOutEmeu");
 
         p.GetComponent<SpriteRenderer>().enabled = false;
 
 
-        animSautBoat.GetComponent<SpriteRenderer>().enabled = true;
-        animSautBoat.GetComponent<Animator>().SetBool("go", true);
+        animSautEmeu.GetComponent<SpriteRenderer>().enabled = true;
+        animSautEmeu.GetComponent<Animator>().SetBool("go", true);
 
         if(!sonEnd)
         {
             // Plays the same clip, sonEvent7-0, as EmeuIn.
-            sonBoat.GetComponent<AudioSource>().Play();
+            sonEmeu.GetComponent<AudioSource>().Play();
             sonEnd = true;
         }
 
         yield return new WaitForSeconds(1);
 
 
-        animSautBoat.GetComponent<SpriteRenderer>().enabled = false;
-        boat2.GetComponent<SpriteRenderer>().enabled = true;
+        animSautEmeu.GetComponent<SpriteRenderer>().enabled = false;
+        emeu2.GetComponent<SpriteRenderer>().enabled = true;
 
 
         p.GetComponent<Player>().default_state = 0;

@@ -346,8 +346,8 @@ public class Player : MonoBehaviour {
         float camDistX; 
         float camDistY;
 
-        float cloudDistX;
-        float cloudDistY;
+        float sunDistX;
+        float sunDistY;
 
         GameObject cam = GameObject.Find("Main Camera");
         GameObject sun = GameObject.Find("Soleil");
@@ -356,8 +356,8 @@ public class Player : MonoBehaviour {
         camDistX = transform.position.x - cam.transform.position.x;
         camDistY = transform.position.y - cam.transform.position.y;
 
-        cloudDistX = transform.position.x - sun.transform.position.x;
-        cloudDistY = transform.position.y - sun.transform.position.y;
+        sunDistX = transform.position.x - sun.transform.position.x;
+        sunDistY = transform.position.y - sun.transform.position.y;
 
         if(transform.position.x > cam.transform.position.x) {
             objX = x - Mathf.Abs(camDistX);
@@ -373,15 +373,15 @@ public class Player : MonoBehaviour {
 
 
         if (transform.position.x > sun.transform.position.x) {
-            spX = x - Mathf.Abs(cloudDistX);
+            spX = x - Mathf.Abs(sunDistX);
         } else if (transform.position.x < sun.transform.position.x) {
-            spX = x + Mathf.Abs(cloudDistX);
+            spX = x + Mathf.Abs(sunDistX);
         }
 
         if (transform.position.y > sun.transform.position.y) {
-            spY = y - Mathf.Abs(cloudDistY);
+            spY = y - Mathf.Abs(sunDistY);
         } else if (transform.position.y < sun.transform.position.y) {
-            spY = y + Mathf.Abs(cloudDistY);
+            spY = y + Mathf.Abs(sunDistY);
         }
 
         Vector3 camPos = new Vector3(objX,objY, cam.transform.position.z);

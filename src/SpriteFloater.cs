@@ -51,9 +51,9 @@ public class SpriteFloater : MonoBehaviour
 	{
 		// Per-sprite random offsets and scale tweaks are used only while spawning and are not
 		// kept.
-		float[] SDXg = new float[spriteNumber]; 			
-		float[] SDYg = new float[spriteNumber]; 								
-		float[] SRg = new float[spriteNumber];				
+		float[] spriteOffsetX = new float[spriteNumber]; 			
+		float[] spriteOffsetY = new float[spriteNumber]; 								
+		float[] spriteScaleOffset = new float[spriteNumber];				
 		
 		// create arrays to store settings
 		sprites = new GameObject[spriteNumber];					
@@ -76,17 +76,17 @@ public class SpriteFloater : MonoBehaviour
 			sprites[i].transform.parent = this.transform;			
 
 			// generates random offsets against hiveCenter and boundaries
-			SDXg[i] = Random.Range(boundaryMin, boundaryMax); 
+			spriteOffsetX[i] = Random.Range(boundaryMin, boundaryMax); 
 			// With the default bounds of -3 and 3, sprites spawn anywhere in a 6 by 6 square
 			// around the centre.
-			SDYg[i] = Random.Range(boundaryMin, boundaryMax); 	
-			// set sprites at hoverCenter and a random set value between bundary Min and Max
-			sprites[i].transform.position = hiveCenter + new Vector2(SDXg[i], SDYg[i]);
+			spriteOffsetY[i] = Random.Range(boundaryMin, boundaryMax); 	
+			// set sprites at hiveCenter and a random set value between bundary Min and Max
+			sprites[i].transform.position = hiveCenter + new Vector2(spriteOffsetX[i], spriteOffsetY[i]);
 			// Random scale an starting positions. then applies both
-			SRg[i] = Random.Range(-.015f,.015f); 				
+			spriteScaleOffset[i] = Random.Range(-.015f,.015f); 				
 			if (randomScaleMod== true) 
 			{
-				sprites[i].transform.localScale = new Vector3((spriteScaleFactor+SRg[i]),(spriteScaleFactor+SRg[i]),1f);
+				sprites[i].transform.localScale = new Vector3((spriteScaleFactor+spriteScaleOffset[i]),(spriteScaleFactor+spriteScaleOffset[i]),1f);
 			} else 
 			{
 				sprites[i].transform.localScale = new Vector3(spriteScaleFactor,spriteScaleFactor,1f);
@@ -135,9 +135,9 @@ public class SpriteFloater : MonoBehaviour
 			// sets sprite positions to the same reference as vars
 			spritePosition[i] = sprites[i].transform.position;			
 			// scales the speed by the frame time
-			float S = spriteSpeed[i] * Time.deltaTime;			
+			float step = spriteSpeed[i] * Time.deltaTime;			
 			// now moves the sprite based on all the information it has just garnered.
-			sprites[i].transform.position = Vector2.MoveTowards (spritePosition[i], targetPosition[i], S); 
+			sprites[i].transform.position = Vector2.MoveTowards (spritePosition[i], targetPosition[i], step); 
 		}								
 	}
 		
