@@ -50,8 +50,7 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 
 		public static Camera main =>
-			Host.objects.Where(o => !o.destroyed && o.tag == "MainCamera" && o.activeInHierarchy)
-				.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+			GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
