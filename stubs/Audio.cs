@@ -52,9 +52,9 @@ namespace UnityEngine
 				{
 					int at = start + j;
 					if (at >= clip.samples.Length && !loop) break;
-					double angle = Math.PI * k * j / n;
-					re += clip.samples[at % clip.samples.Length] * Math.Cos(angle);
-					im -= clip.samples[at % clip.samples.Length] * Math.Sin(angle);
+					double angle = Math.PI * k * j / n, sample = clip.samples[at % clip.samples.Length];
+					re += sample * Math.Cos(angle);
+					im -= sample * Math.Sin(angle);
 				}
 				data[k] = (float)(Math.Sqrt(re * re + im * im) / n);
 			}
